@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace EscapeEngine.UILogic
+{
+	// Scroll item controller for the UILevel sprite.
+	public class LevelUIController : ScrollItemUIController
+	{
+	}
+}
