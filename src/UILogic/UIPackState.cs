@@ -1,0 +1,8 @@
+namespace EscapeEngine.UILogic
+{
+	public enum UIPackState
+	{
+		pack_Lock,
+		pack_Purchased
+	}
+}
