@@ -21,7 +21,7 @@ namespace EscapeEngine.UILogic
 			}
 
 			gameObject.SetActive(true);
-			// The state's name is its message's Localization key.
+			// The state's name is its message's Localization key; the purchased message names the product.
 			message.text = string.Format(Localization.Get(state.ToString()), Localization.Get(purchaseType.ToString()));
 		}
 		//-----------------------------------------------------------------------------
