@@ -23,7 +23,7 @@ namespace EscapeEngine.UILogic
     //-----------------------------------------------------------------------------
     private void OnDestroy()
     {
-      if (manager != null || !manager.Equals(null))
+      if (manager != null && !manager.Equals(null))
       {
         manager = null;
       }
