@@ -31,13 +31,13 @@ namespace EscapeEngine.UILogic
    }
    // The last valid start index is count - 3, so the last three levels fill the strip. With 10
    // levels the right arrow hides at index 7.
-   int levelsCount = PackConfigManager.Instance.GetFullLevelList().Count - 3;
+   int lastStartIndex = PackConfigManager.Instance.GetFullLevelList().Count - 3;
    if (walkUIController.isSecretRoom == true)
    {
     // The secret room card sits one past the last level, so the strip may scroll one step further.
-    levelsCount += 1;
+    lastStartIndex += 1;
    }
-   if (walkUIController.StartPrefabIndex >= levelsCount)
+   if (walkUIController.StartPrefabIndex >= lastStartIndex)
    {
     rightButton.SetActive(false);
    }

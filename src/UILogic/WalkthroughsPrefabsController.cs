@@ -96,12 +96,12 @@ namespace EscapeEngine.UILogic
    {
     // A "left" move slides the cards left and so shows a higher index; the upper bound matches the
     // one in CheckButtons.
-    int levelsCount = PackConfigManager.Instance.GetFullLevelList().Count - activePrefabsCount;
+    int lastStartIndex = PackConfigManager.Instance.GetFullLevelList().Count - activePrefabsCount;
     if (isSecretRoom == true)
     {
-     levelsCount += 1;
+     lastStartIndex += 1;
     }
-    if (startPrefabsIndex >= levelsCount)
+    if (startPrefabsIndex >= lastStartIndex)
     {
      return;
     }
@@ -163,10 +163,9 @@ namespace EscapeEngine.UILogic
    // when isSecretRoom is set; otherwise the card keeps its earlier content.
    if (levelIndex != PackConfigManager.Instance.GetFullLevelList().Count)
    {
-    GameLevel temporaryLevel = PackConfigManager.Instance.GetFullLevelList()[levelIndex];
-    LevelState currentState = temporaryLevel.CurrentLevelState;
+    GameLevel level = PackConfigManager.Instance.GetFullLevelList()[levelIndex];
 
-    switch (currentState)
+    switch (level.CurrentLevelState)
     {
      case LevelState.Level_Lock:
       UIComponent.SetItemState(UIScrollItemState.item_Lock);
@@ -188,9 +187,8 @@ namespace EscapeEngine.UILogic
       UIComponent.SetItemState(UIScrollItemState.item_Hidden);
       break;
     }
-    string imageName = temporaryLevel.LevelSceneName;
-    UIComponent.SetBackgroundImage(imageName, true);
-    UIComponent.SetItemCaption(Localization.Get(temporaryLevel.LevelName));
+    UIComponent.SetBackgroundImage(level.LevelSceneName, true);
+    UIComponent.SetItemCaption(Localization.Get(level.LevelName));
    }
    else if(isSecretRoom == true)
    {
